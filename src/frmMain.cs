@@ -86,6 +86,18 @@ namespace GalmeMex
         {
             if (IsOldFileDeleted == false)
             {
+                if(IsRunDeleteFile==false)
+                {
+                    if(ImageLifeDay>0)
+                    {
+                        if(Directory.Exists(UserImagePath))
+                        {
+                            sbarlDelete.Visible = true;
+                            IsRunDeleteFile = true;
+                            bgwFileDelete.RunWorkerAsync();
+                        }
+                    }
+                }
             }
         }
 
@@ -313,18 +325,7 @@ namespace GalmeMex
                 timCopyData.Start();
             }
 
-            if(IsRunDeleteFile==false)
-            {
-                if(ImageLifeDay>0)
-                {
-                    if(Directory.Exists(UserImagePath))
-                    {
-                        sbarlDelete.Visible = true;
-                        IsRunDeleteFile = true;
-                        bgwFileDelete.RunWorkerAsync();
-                    }
-                }
-            }
+            DeleteOldFile();
         }
 
         private void bgwFileDelete_DoWork(object sender, DoWorkEventArgs e)
@@ -386,6 +387,7 @@ namespace GalmeMex
         private void bgwFileDelete_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             sbarlDelete.Visible = false;
+            IsOldFileDeleted = true;
         }
         #endregion
 
@@ -938,6 +940,7 @@ namespace GalmeMex
                     {
 
                     }
+                    oFileInfo.Refresh();
                 }
             }
             if (oFileInfo.Exists==false)
@@ -1026,7 +1029,15 @@ namespace GalmeMex
                 H2.Radnet.Net.DownloadContentClass oDownloadContent = DownloadList.GetDownloadContent();
                 if (oDownloadContent != null)
                 {
-                    oResult = DownloadContent(oDownloadContent);
+                    IsRealDownloading = true;
+                    try
+                    {
+                        oResult = DownloadContent(oDownloadContent);
+                    }
+                    finally
+                    {
+                        IsRealDownloading = false;
+                    }
 
                     timDowload.Start();
                 }
