@@ -299,7 +299,15 @@ namespace GalmeMex
 
         private void bgwLoadDown_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            string sResult = e.Result.ToString();
+            string sResult = "";
+            if (e.Error != null)
+            {
+                LogClass.Write("SetArgs", e.Error.ToString());
+            }
+            else
+            {
+                sResult = e.Result.ToString();
+            }
             if(sResult.Equals("XBYXSHOW"))
             {
                 Point oMenuPart = Cursor.Position;
@@ -914,6 +922,10 @@ namespace GalmeMex
                 {
                     oWeb.Dispose();
                 }
+            }
+            if (oResult.IsFailed && oFs != null)
+            {
+                File.Delete(sFile);
             }
 
             return oResult;

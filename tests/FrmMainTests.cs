@@ -24,11 +24,12 @@ namespace GalmeMex.Tests
         }
 
         [Fact]
-        public void CopyDataMessageRunsItsCommandAndTheLogHidesTheToken()
+        public void CopyDataMessageRunsItsCommandAfterABadOneAndTheLogHidesTheToken()
         {
             string sToken = "secret-" + Guid.NewGuid().ToString("N");
             long nMark = Log.Mark();
-            App.Run(new string[0],
+            App.Run(new[] { "LOGIN,,,,,,,,,,x" },
+                oForm => App.IsIdle(oForm),
                 oForm =>
                 {
                     App.Send(oForm, Stub.Login(Stub.NewFolder(), 7, sToken));
@@ -36,6 +37,7 @@ namespace GalmeMex.Tests
                 },
                 oForm => App.Get<object>(oForm, "ServerRest") != null);
             string sLog = Log.Since(nMark);
+            Assert.Contains("SetArgs : System.FormatException", sLog);
             Assert.Contains(",,****,,", sLog);
             Assert.DoesNotContain(sToken, sLog);
         }
