@@ -15,15 +15,15 @@ namespace GalmeMex
             if (asArgs.Length != 0)
                 LogClass.Write("Main", CConvert.ToString(asArgs, ","));
 
-            var Load = System.Diagnostics.Process.GetCurrentProcess();
-            var processs = System.Diagnostics.Process.GetProcessesByName(Load.ProcessName);
+            var currentProcess = System.Diagnostics.Process.GetCurrentProcess();
+            var processs = System.Diagnostics.Process.GetProcessesByName(currentProcess.ProcessName);
 
             // Exactly one match means no other copy runs, so this one opens the window.
             if (processs.Length.Equals(1))
             {
                 // From here the list holds only ".vshost" processes, so the check below, reached
                 // after the window closes, tests that list.
-                processs = System.Diagnostics.Process.GetProcessesByName(Load.ProcessName + ".vshost");
+                processs = System.Diagnostics.Process.GetProcessesByName(currentProcess.ProcessName + ".vshost");
 
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
@@ -40,9 +40,9 @@ namespace GalmeMex
                         for (var i = 0; i < processs.Length; i++)
                         {
                             // One send per other copy found.
-                            if (processs[i].Id.Equals(Load.Id) == false)
+                            if (processs[i].Id.Equals(currentProcess.Id) == false)
                             {
-                                var hwnd = WinCopyDataClass.FindWindow(null, Load.ProcessName);
+                                var hwnd = WinCopyDataClass.FindWindow(null, currentProcess.ProcessName);
                                 WinCopyDataClass.TransmitData(hwnd, false, asArgs[0]);
                                 LogClass.Write("TransmitData", asArgs[0]);
                             }
@@ -60,7 +60,7 @@ namespace GalmeMex
                 Application.Exit();
             }
 
-            Load.Dispose();
+            currentProcess.Dispose();
         }
     }
 }
