@@ -401,17 +401,14 @@ namespace GalmeMex
 
         protected override void DefWndProc(ref Message m)
         {
-            Message msg = m;
-            switch (msg.Msg)
+            switch (m.Msg)
             {
                 case WM_COPYDATA:
                     CResult oResult = new CResult();
                     try
                     {
-                        WinCopyDataStruct oCopyStruct = new WinCopyDataStruct();
-                        WinCopyDataManage oCopyManage = new WinCopyDataManage();
-                        oCopyManage = (WinCopyDataManage)Marshal.PtrToStructure(msg.LParam, typeof(WinCopyDataManage));
-                        oCopyStruct = (WinCopyDataStruct)Marshal.PtrToStructure(oCopyManage.lpData, typeof(WinCopyDataStruct));
+                        WinCopyDataManage oCopyManage = (WinCopyDataManage)Marshal.PtrToStructure(m.LParam, typeof(WinCopyDataManage));
+                        WinCopyDataStruct oCopyStruct = (WinCopyDataStruct)Marshal.PtrToStructure(oCopyManage.lpData, typeof(WinCopyDataStruct));
                         AddCopyData(oCopyStruct.args0);
                     }
                     catch (Exception ex)
@@ -461,7 +458,7 @@ namespace GalmeMex
             
             if (CopyDataList.Count > 0)
             {
-                string sArg = CopyDataList[0].ToString();
+                string sArg = CopyDataList[0];
                 CopyDataList.RemoveAt(0);
                 bgwLoadDown.RunWorkerAsync(sArg);
             }
@@ -1038,7 +1035,7 @@ namespace GalmeMex
                     pbCase.Value = CaseValCount;
                 }
 
-                H2.Radnet.Net.DownloadContentClass oDownloadContent = DownloadList.GetDownloadContent();
+                DownloadContentClass oDownloadContent = DownloadList.GetDownloadContent();
                 if (oDownloadContent != null)
                 {
                     IsRealDownloading = true;
