@@ -311,7 +311,7 @@ namespace GalmeMex
             if(sResult.Equals("XBYXSHOW"))
             {
                 Point oMenuPart = Cursor.Position;
-                oMenuPart.X -= 250;
+                oMenuPart.X -= LatticeMenu.Width;
                 LatticeMenu.Show(oMenuPart);
                 Application.DoEvents();
                 LatticeMenu.Show(oMenuPart);
